@@ -9,8 +9,7 @@ public class MainmenuManager : MonoBehaviour
     private void Start()
     {
         // Defaults to 0 when no round has stored a score yet.
-        int roundScore = PlayerPrefs.GetInt("Score");
-        scoreText.text = roundScore.ToString();
+        scoreText.text = PlayerPrefs.GetInt("Score").ToString();
     }
     public void ClickStartButton()
     {
